@@ -122,7 +122,7 @@ public class ArrangeGrid : MonoBehaviour
 				elementText.fontSize = 22;
 
 				elementText.font = GridFont;
-				int letter = UnityEngine.Random.Range(65, 90);
+				int letter = UnityEngine.Random.Range(65, 91);		//A to Z: the maximum is excluded
 				// Only blank cells get a random letter; letters of placed words are kept.
 				if (elementText.text == " " || elementText.text == "*") {
 					elementText.text = ((char)letter).ToString ();

@@ -73,14 +73,14 @@ public class BackButtonScript : MonoBehaviour {
 		string[] packs = sql.getPacks ().ToArray ();						//get packs from database and select random pack
 		string[] puzzlename = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
 		ArrangeGrid.puzzlename = puzzlename[UnityEngine.Random.Range(0,puzzlename.Length)];
-		// Only puzzles with more than 20 words open scene 1; otherwise another pack's puzzles are
-		// drawn and nothing loads on this click.
+		// Only puzzles with more than 20 words open scene 1, and the puzzle checked is the one that
+		// loads; otherwise another pack's puzzle is drawn and nothing loads on this click.
 		if (sql.getwordsofpuzzle (ArrangeGrid.puzzlename).Count > 20) {
 			Application.LoadLevel (1);
 		} else {
 			puzzlename = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
+			ArrangeGrid.puzzlename = puzzlename[UnityEngine.Random.Range(0,puzzlename.Length)];
 		}
-		ArrangeGrid.puzzlename = puzzlename[UnityEngine.Random.Range(0,puzzlename.Length)];
 
 
 	}

@@ -27,13 +27,14 @@ public class TimerScript : MonoBehaviour {
 
     void SetTimer()
     {
-        // Once time reaches 59.5 it rounds to 60. The seconds then restart from zero and one
-        // minute is carried.
+        // Once time reaches 60 the seconds restart from zero and one minute is carried; the
+        // fraction past 60 is kept.
         if (intseconds > 59)
         {
-            time = 0;
+            time = time - 60;
             minutes = minutes + 1;
             intseconds = 0;
+            intminutes = minutes;
         }
 
         // Pads each part to two digits, e.g. 3 min 7 s gives "03:07". Minutes of 100 or more print
@@ -64,9 +65,8 @@ public class TimerScript : MonoBehaviour {
     void Update()
     {
         time = time +  Time.deltaTime;
-        // Convert.ToInt16 rounds to the nearest value with ties to even instead of truncating, so
-        // 0.6 s shows as 1.
-        intseconds = Convert.ToInt16(time);
+        // Whole elapsed seconds: the fraction is dropped, so 0.6 s shows as 0.
+        intseconds = (int)time;
         intminutes = Convert.ToInt16(minutes);
         SetTimer();
     }
