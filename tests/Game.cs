@@ -46,10 +46,15 @@ public static class Game {
 		return GameObject.Find((point.row + 1) + "/" + (point.column + 1) + "/Text").GetComponent<Text>();
 	}
 
+	// The 121 cells of the grid, row by row.
+	public static Text[] Cells() {
+		return Enumerable.Range(0, 121).Select(i => Cell(new Point(i / 11, i % 11))).ToArray();
+	}
+
 	// The first letters of the first hinted words of GuessedWords are gold, and no other cell.
 	public static void AssertHints(int hinted) {
 		int expected = ArrangeGrid.GuessedWords.Values.Take(hinted).Select(cells => cells[0].row * 11 + cells[0].column).Distinct().Count();
-		int gold = Enumerable.Range(0, 121).Count(i => Cell(new Point(i / 11, i % 11)).color.Equals(Scenes.Gold));
+		int gold = Cells().Count(cell => cell.color.Equals(Scenes.Gold));
 		Assert.Equal(expected, gold);
 	}
 }

@@ -16,7 +16,7 @@ public class PuzzleTests {
 		foreach (KeyValuePair<string, List<Point>> word in ArrangeGrid.GuessedWords) {
 			Assert.Equal(word.Key, string.Concat(word.Value.Select(p => Game.Cell(p).text)));
 		}
-		Assert.All(Enumerable.Range(0, 121), i => Assert.Matches("^[A-Z]$", Game.Cell(new Point(i / 11, i % 11)).text));
+		Assert.All(Game.Cells(), cell => Assert.Matches("^[A-Z]$", cell.text));
 		Transform labels = Scenes.Grid.CorrectWordParent.transform;
 		Assert.Equal(ArrangeGrid.GuessedWords.Keys.OrderBy(w => w), Enumerable.Range(0, labels.childCount).Select(i => labels.GetChild(i).GetChild(0).GetComponent<Text>().text).OrderBy(w => w));
 	}
@@ -27,7 +27,7 @@ public class PuzzleTests {
 		HashSet<string> letters = new HashSet<string>();
 		for (int load = 0; load < 10; load++) {
 			Game.OpenPuzzle(0, 0);
-			letters.UnionWith(Enumerable.Range(0, 121).Select(i => Game.Cell(new Point(i / 11, i % 11)).text));
+			letters.UnionWith(Game.Cells().Select(cell => cell.text));
 			Game.Load(0);
 		}
 		Assert.Equal(26, letters.Count);

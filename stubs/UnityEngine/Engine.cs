@@ -110,7 +110,7 @@ namespace UnityEngine {
 
 		// max is excluded, as in Unity.
 		public static int Range(int min, int max) {
-			return max <= min ? min : random.Next(min, max);
+			return random.Next(min, max);
 		}
 	}
 
