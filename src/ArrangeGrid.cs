@@ -230,7 +230,8 @@ public class ArrangeGrid : MonoBehaviour
 			string wordToAdd = allWords [wordIndex];
 			float check = _board.AddWord (wordToAdd);
 			// tries counts failures across the whole attempt, not per word; the fourth failure
-			// starts a fresh coroutine and ends this one.
+			// puts the words picked so far back in the pool, starts a fresh coroutine and ends
+			// this one.
 			while (check == -1) {
 				tries++;
 				string nextbest = string.Empty;
@@ -243,6 +244,7 @@ public class ArrangeGrid : MonoBehaviour
 				}
 				if(tries >3){
 					print (tries);
+					allWords.AddRange (pickedWords);
 					StartCoroutine(PlaceWords ());
 					yield break;
 				}

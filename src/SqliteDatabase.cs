@@ -47,8 +47,10 @@ public class SqliteDatabase
       // Then save to Application.persistentDataPath
 
 			while (!loadDB.isDone) {}
-			// This only runs once isDone is true. The written copy is the file that is later
-			// opened read-write.
+			// This only runs once isDone is true. A failed load writes nothing, so the next start
+			// tries again; the written copy is the file that is later opened read-write.
+			if (!string.IsNullOrEmpty (loadDB.error))
+				throw new SqliteException ("Database not loaded: " + loadDB.error);
 			File.WriteAllBytes(dbPath, loadDB.bytes);
 			Debug.Log("Database written");            
         }

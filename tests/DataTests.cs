@@ -18,6 +18,20 @@ public class DataTests {
 	}
 
 	[Fact]
+	public void Database_WhenTheShippedFileCannotBeRead_WritesNothing_AndTheNextStartCopiesIt() {
+		Game.Fresh();
+		string dataPath = Application.dataPath;
+		Application.dataPath = Path.Combine(Application.persistentDataPath, "no-apk");
+		try {
+			Assert.Throws<SqliteException>(() => new SqliteManager());
+		} finally {
+			Application.dataPath = dataPath;
+		}
+		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "WordSearch.sqlite")));
+		Assert.Equal(9, new SqliteManager().getPacks().Count);
+	}
+
+	[Fact]
 	public void Database_KeepsOnlyAHigherScore_SumsThePack_AndKeepsTheBestTime() {
 		Game.Fresh();
 		SqliteManager sql = new SqliteManager();

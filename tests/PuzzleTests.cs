@@ -34,6 +34,19 @@ public class PuzzleTests {
 	}
 
 	[Fact]
+	public void Grid_AfterAWordFitsNowhere_PlacesAgainFromTheWholePool() {
+		Game.Start();
+		// 17 words give 6 to place; the first is longer than a row, and drawing it starts the placing again.
+		new SqliteDatabase("WordSearch.sqlite").ExecuteNonQuery("INSERT INTO WordsTable VALUES (?, ?, ?)", "MORE FRUITS", "Hungry to Play Pack",
+			"POMEGRANATES,APPLE,PEAR,PLUM,FIG,KIWI,LIME,LEMON,MANGO,GRAPE,MELON,PEACH,CHERRY,GUAVA,PAPAYA,OLIVE,DATE");
+		for (int load = 0; load < 20; load++) {
+			ArrangeGrid.puzzlename = "MORE FRUITS";
+			Game.Load(1);
+			Assert.Equal(6, ArrangeGrid.GuessedWords.Count);
+		}
+	}
+
+	[Fact]
 	public void Grid_ShowsTheBestTime_AndStopsItsLayoutGroupsHalfASecondLater() {
 		Game.Start();
 		new SqliteManager().SetBestTime("WORLD CAPITALS", "125");

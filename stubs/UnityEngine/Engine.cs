@@ -191,11 +191,17 @@ namespace UnityEngine {
 	/// once.
 	/// </summary>
 	public class WWW {
-		public byte[] bytes;
+		public byte[] bytes = new byte[0];
+		// As in Unity, a failed load sets error and leaves bytes empty.
+		public string error;
 
 		public WWW(string url) {
 			string[] archiveAndEntry = url.Substring("jar:file://".Length).Split("!/");
-			bytes = File.ReadAllBytes(Path.Combine(archiveAndEntry[0], archiveAndEntry[1]));
+			try {
+				bytes = File.ReadAllBytes(Path.Combine(archiveAndEntry[0], archiveAndEntry[1]));
+			} catch (IOException e) {
+				error = e.Message;
+			}
 		}
 
 		public bool isDone {
