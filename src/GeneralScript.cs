@@ -187,7 +187,7 @@ public class GeneralScript : MonoBehaviour {
 
 		// The counter grows once per puzzle opened; on the third return to the menu it resets and
 		// the prompt shows unless rating was already done.
-		if(RateUsScript.RateUsShowCounter >= 3) {
+		if(RateUsScript.RateUsShowCounter >= RateUsScript.ShowRateFrequency) {
 			RateUsScript.RateUsShowCounter = 0;
 			if(RateUsScript.IsRateDone == 0) {
 				ratePanel.SetActive(true); // after 3RD time show rate panel popup

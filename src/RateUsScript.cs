@@ -2,8 +2,7 @@ using UnityEngine;
 
 public class RateUsScript : MonoBehaviour {
 	/// <summary>
-	/// GeneralScript checks this same count with a literal 3, so changing this alone has no effect
-	/// there.
+	/// GeneralScript shows the rate panel once this many puzzles have been opened.
 	/// </summary>
 	public const int ShowRateFrequency = 3;
 
