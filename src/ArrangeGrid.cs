@@ -168,7 +168,7 @@ public class ArrangeGrid : MonoBehaviour
 		if (diry < 0 && (col - word.Length < 0))
 			return false;
 
-		if ((0 * diry + col) == 10) {
+		if (col == 10) {
 
 			return false;
 		}
@@ -228,7 +228,7 @@ public class ArrangeGrid : MonoBehaviour
 		while (numberofwords < toGenerate) {
 			wordIndex = UnityEngine.Random.Range (0, allWords.Count);
 			string wordToAdd = allWords [wordIndex];
-			float check = _board.AddWord (wordToAdd);
+			int check = _board.AddWord (wordToAdd);
 			// tries counts failures across the whole attempt, not per word; the fourth failure
 			// puts the words picked so far back in the pool, starts a fresh coroutine and ends
 			// this one.

@@ -48,9 +48,9 @@ public class SqliteManager {
         IEnumerable<TimeStars> moments = sqlDB.Get_Data_TimeStar_Table();
         foreach (TimeStars j in moments)
         {
-            if (j.PuzzleName.ToString().Equals(puzzlename))
+            if (j.PuzzleName.Equals(puzzlename))
             {
-				stars = j.Stars.ToString ();
+				stars = j.Stars;
                 break;
             }
         }
@@ -74,9 +74,9 @@ public class SqliteManager {
         IEnumerable<TimeStars> moments = sqlDB.Get_Data_TimeStar_Table();
         foreach (TimeStars j in moments)
         {
-            if (j.PuzzleName.ToString().Equals(puzzle))
+            if (j.PuzzleName.Equals(puzzle))
             {
-                BestTime = j.BestTime.ToString();
+                BestTime = j.BestTime;
                 break;
             }
         }
@@ -92,16 +92,14 @@ public class SqliteManager {
 		packs = new List<string>();
 		NumberOfPuzzles = 0;
         List<string> puzzles = new List<string>();
-        string data = string.Empty;
 
         IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
         foreach (WordsTable d in puzzle)
         {
-            if(d.Packs.ToString().Equals(packname))
+            if(d.Packs.Equals(packname))
             {
-                data = d.Puzzles.ToString();
                 NumberOfPuzzles++;
-				puzzles.Add (data);
+				puzzles.Add (d.Puzzles);
             }
         }
         return puzzles;
@@ -115,7 +113,7 @@ public class SqliteManager {
 		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
 		foreach (WordsTable d in puzzle)
 		{
-			if(d.Packs.ToString().Equals(packname))
+			if(d.Packs.Equals(packname))
 			{
 				NumberOfPuzzles++;
 			}
@@ -135,7 +133,7 @@ public class SqliteManager {
 		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
 		foreach (WordsTable d in puzzle)
 		{
-			data = d.Packs.ToString();
+			data = d.Packs;
 			if(packs.Contains(data))
 			{
 				continue;
@@ -153,8 +151,8 @@ public class SqliteManager {
 		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
 		foreach (WordsTable d in puzzle)
 		{
-			if (d.Puzzles.ToString().Equals (puzzlename)) {
-				word = d.Words.ToString ();
+			if (d.Puzzles.Equals (puzzlename)) {
+				word = d.Words;
 				break;
 			}
 		}

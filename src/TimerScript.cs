@@ -67,7 +67,7 @@ public class TimerScript : MonoBehaviour {
         time = time +  Time.deltaTime;
         // Whole elapsed seconds: the fraction is dropped, so 0.6 s shows as 0.
         intseconds = (int)time;
-        intminutes = Convert.ToInt16(minutes);
+        intminutes = minutes;
         SetTimer();
     }
 }
