@@ -175,15 +175,15 @@ public class ArrangeGrid : MonoBehaviour
 
 		// Every cell is checked blank before any is written, so a rejected word leaves the board
 		// unchanged.
-		char[] words = word.ToCharArray();
-		for (int i = 0; i < words.Length; i++)
+		char[] letters = word.ToCharArray();
+		for (int i = 0; i < letters.Length; i++)
 		{
 			if (_board[(i * dirx) + row, (i * diry) + col] != ' ')
 				return false;
 		}
 
-		for (int i = 0; i < words.Length; i++)
-			_board[(i * dirx) + row, (i * diry) + col] = words[i];
+		for (int i = 0; i < letters.Length; i++)
+			_board[(i * dirx) + row, (i * diry) + col] = letters[i];
 
 		return true;
 	}
@@ -283,10 +283,10 @@ public class ArrangeGrid : MonoBehaviour
 		}
 	}
 
-	private void PlaceInRowCharacter(char word, int row,int column)
+	private void PlaceInRowCharacter(char letter, int row,int column)
 	{
 		string text = row + "/" + column + "/Text";
-		GameObject.Find (text).GetComponent<Text> ().text = word+"";
+		GameObject.Find (text).GetComponent<Text> ().text = letter+"";
 	}
 
 	/// <summary>

@@ -71,15 +71,15 @@ public class BackButtonScript : MonoBehaviour {
 		audioSource.Play ();
 		// Random.Range(0, 0) returns 0, so an empty pack or puzzle list throws on indexing.
 		string[] packs = sql.getPacks ().ToArray ();						//get packs from database and select random pack
-		string[] puzzlename = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
-		ArrangeGrid.puzzlename = puzzlename[UnityEngine.Random.Range(0,puzzlename.Length)];
+		string[] puzzleNames = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
+		ArrangeGrid.puzzlename = puzzleNames[UnityEngine.Random.Range(0,puzzleNames.Length)];
 		// Only puzzles with more than 20 words open scene 1, and the puzzle checked is the one that
 		// loads; otherwise another pack's puzzle is drawn and nothing loads on this click.
 		if (sql.getwordsofpuzzle (ArrangeGrid.puzzlename).Count > 20) {
 			Application.LoadLevel (1);
 		} else {
-			puzzlename = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
-			ArrangeGrid.puzzlename = puzzlename[UnityEngine.Random.Range(0,puzzlename.Length)];
+			puzzleNames = sql.getPuzzlesOfPack (packs [UnityEngine.Random.Range (0, packs.Length)]).ToArray ();
+			ArrangeGrid.puzzlename = puzzleNames[UnityEngine.Random.Range(0,puzzleNames.Length)];
 		}
 
 

@@ -78,7 +78,7 @@ public class GeneralScript : MonoBehaviour {
 	}
 
 	public void Sounds() {
-		SoundsManager.soundsManager.ToggleMaterVolumeOnOff();
+		SoundsManager.soundsManager.ToggleMasterVolumeOnOff();
 
 		// Changing text Sounds Off and On
 		SetSoundImage();
@@ -100,15 +100,15 @@ public class GeneralScript : MonoBehaviour {
 	}
 
 	// Packs
-	bool GetStauts(string n, int number) {
+	bool GetStatus(string packName, int number) {
 		// A pack counts as unlocked if its PlayerPrefs flag is 1 or its index is below 4, so the
 		// first four packs are always open.
-		return PlayerPrefs.GetInt("PACK" + n, 0) == 1 ? true : (number < 4 ? true : false);
+		return PlayerPrefs.GetInt("PACK" + packName, 0) == 1 ? true : (number < 4 ? true : false);
 	}
 
-	public void SetStatus(string n , int number, bool status) {
+	public void SetStatus(string packName, int number, bool status) {
 		// Saving false for an index below 4 still writes 1, keeping the free packs unlocked.
-		PlayerPrefs.SetInt("PACK" + n, status || number < 4 ? 1 : 0);
+		PlayerPrefs.SetInt("PACK" + packName, status || number < 4 ? 1 : 0);
 		PlayerPrefs.Save();
 	}
 
@@ -120,11 +120,11 @@ public class GeneralScript : MonoBehaviour {
 			// ignored.
 			if(index > 8) break;
 			string starsonpack = sql.getStarsonPack(pack);
-			int puzzles = sql.getPuzzles(pack);
-			bool status = GetStauts(pack, index);
+			int puzzleCount = sql.getPuzzles(pack);
+			bool status = GetStatus(pack, index);
 			packs[index].setSprite(pack, PackSprites);
 			// Each puzzle can earn up to 5 stars, so 12 puzzles show as e.g. "17/60".
-			packs[index].Setup(pack, puzzles + " Puzzles", starsonpack + "/" + (puzzles * 5), status, index);
+			packs[index].Setup(pack, puzzleCount + " Puzzles", starsonpack + "/" + (puzzleCount * 5), status, index);
 			// Locked packs are moved into the store list and put first, so they appear at its top.
 			if(!status) {
 				packs[index].transform.SetParent(storeItemsParent.transform);

@@ -27,14 +27,15 @@ public class Pack : MonoBehaviour {
 	static Dictionary<string, int> iu;
 
 	/// <summary>
-	/// n becomes both the label and the GameObject name, which GeneralScript uses as the pack key.
+	/// packName becomes both the label and the GameObject name, which GeneralScript uses as the pack
+	/// key.
 	/// </summary>
-	public void Setup(string n, string d, string s, bool sBool , int nn) {
-		number = nn;
-		name = nameText.text = n;
-		descriptionText.text = d;
-		starsText.text = s;
-		status = sBool;
+	public void Setup(string packName, string description, string stars, bool unlocked, int packNumber) {
+		number = packNumber;
+		name = nameText.text = packName;
+		descriptionText.text = description;
+		starsText.text = stars;
+		status = unlocked;
 
 		arrowObj.SetActive(status);
 		starsObj.SetActive(status);

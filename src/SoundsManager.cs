@@ -22,7 +22,7 @@ public class SoundsManager : MonoBehaviour {
 	/// <summary>
 	/// Switches the master volume between 1 and 0, kept in PlayerPrefs like the other settings.
 	/// </summary>
-	public void ToggleMaterVolumeOnOff() {
+	public void ToggleMasterVolumeOnOff() {
 		PlayerPrefs.SetInt("MasterVolume", GetMasterVolume() > 0 ? 0 : 1);
 		PlayerPrefs.Save();
 		AudioListener.volume = GetMasterVolume();

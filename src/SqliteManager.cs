@@ -45,12 +45,12 @@ public class SqliteManager {
     {
 		string stars = "0";
 
-        IEnumerable<TimeStars> moments = sqlDB.Get_Data_TimeStar_Table();
-        foreach (TimeStars j in moments)
+        IEnumerable<TimeStars> timeStars = sqlDB.Get_Data_TimeStar_Table();
+        foreach (TimeStars row in timeStars)
         {
-            if (j.PuzzleName.Equals(puzzlename))
+            if (row.PuzzleName.Equals(puzzlename))
             {
-				stars = j.Stars;
+				stars = row.Stars;
                 break;
             }
         }
@@ -71,12 +71,12 @@ public class SqliteManager {
     {
         string BestTime = "0";
         this.query = "SELECT PuzzleName, BestTime FROM TimeStars";
-        IEnumerable<TimeStars> moments = sqlDB.Get_Data_TimeStar_Table();
-        foreach (TimeStars j in moments)
+        IEnumerable<TimeStars> timeStars = sqlDB.Get_Data_TimeStar_Table();
+        foreach (TimeStars row in timeStars)
         {
-            if (j.PuzzleName.Equals(puzzle))
+            if (row.PuzzleName.Equals(puzzle))
             {
-                BestTime = j.BestTime;
+                BestTime = row.BestTime;
                 break;
             }
         }
@@ -93,13 +93,13 @@ public class SqliteManager {
 		NumberOfPuzzles = 0;
         List<string> puzzles = new List<string>();
 
-        IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
-        foreach (WordsTable d in puzzle)
+        IEnumerable<WordsTable> rows = sqlDB.Get_Data_Words_Table();
+        foreach (WordsTable row in rows)
         {
-            if(d.Packs.Equals(packname))
+            if(row.Packs.Equals(packname))
             {
                 NumberOfPuzzles++;
-				puzzles.Add (d.Puzzles);
+				puzzles.Add (row.Puzzles);
             }
         }
         return puzzles;
@@ -110,10 +110,10 @@ public class SqliteManager {
 		packs = new List<string>();
 		NumberOfPuzzles = 0;
 
-		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
-		foreach (WordsTable d in puzzle)
+		IEnumerable<WordsTable> rows = sqlDB.Get_Data_Words_Table();
+		foreach (WordsTable row in rows)
 		{
-			if(d.Packs.Equals(packname))
+			if(row.Packs.Equals(packname))
 			{
 				NumberOfPuzzles++;
 			}
@@ -130,10 +130,10 @@ public class SqliteManager {
 		string data = string.Empty;
 		query = "SELECT * FROM WordsTable";
 
-		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
-		foreach (WordsTable d in puzzle)
+		IEnumerable<WordsTable> rows = sqlDB.Get_Data_Words_Table();
+		foreach (WordsTable row in rows)
 		{
-			data = d.Packs;
+			data = row.Packs;
 			if(packs.Contains(data))
 			{
 				continue;
@@ -146,25 +146,25 @@ public class SqliteManager {
 	public List<string> getwordsofpuzzle(string puzzlename){
 
 		string word = string.Empty;
-		List<string> lstr = new List<string>();
+		List<string> wordList = new List<string>();
 
-		IEnumerable<WordsTable> puzzle = sqlDB.Get_Data_Words_Table();
-		foreach (WordsTable d in puzzle)
+		IEnumerable<WordsTable> rows = sqlDB.Get_Data_Words_Table();
+		foreach (WordsTable row in rows)
 		{
-			if (d.Puzzles.Equals (puzzlename)) {
-				word = d.Words;
+			if (row.Puzzles.Equals (puzzlename)) {
+				word = row.Words;
 				break;
 			}
 		}
 		// Splits on commas without trimming. An unknown puzzle gives a list holding one empty
 		// string.
-		string[] Lines = word.Split(',');
+		string[] words = word.Split(',');
 
-		for(int i=0;i<Lines.Length;i++)
+		for(int i=0;i<words.Length;i++)
 		{
-			lstr.Add(Lines[i]);
+			wordList.Add(words[i]);
 		}
-		return lstr;
+		return wordList;
 	}
 
 }
